@@ -211,6 +211,9 @@ public class GameStats : MonoBehaviour {
     }
 
     public void UnlockAllDecorations() {
+        WeepingItemLocked = "False";
+        DressupItemLocked = "False";
+        DinnerItemLocked = "False";
     }
 
     public void UnlockEverything() {

@@ -505,7 +505,7 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 				Invoke ("ResetBarFiller", 0.2f);
 				Vector3 target = GetComponent<RectTransform> ().localPosition;
 
-				GetComponent<RectTransform> ().localPosition = startPosition;
+				GetComponent<RectTransform> ().position = startPosition;
 
 
 

@@ -19,26 +19,32 @@ public class StartPopUP : BaseMenu
             case GameManager.GameState.Weeping:
                 bg.sprite = bgSprite[0];
                 textToType.StartTyping(voiceOverText[0]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.firstSceneStartPopUp);
                 break;
             case GameManager.GameState.Dressup:
                 bg.sprite = bgSprite[1];
                 textToType.StartTyping(voiceOverText[1]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.secondSceneStartPopUp);
                 break;
             case GameManager.GameState.LockerScene:
                 bg.sprite = bgSprite[2];
                 textToType.StartTyping(voiceOverText[2]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.thirdSceneStartPopUp);
                 break;
             case GameManager.GameState.MovieScene:
                 bg.sprite = bgSprite[3];
                 textToType.StartTyping(voiceOverText[3]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.fourthSceneStartPopUp);
                 break;
             case GameManager.GameState.AnnaCatcher:
                 bg.sprite = bgSprite[4];
                 textToType.StartTyping(voiceOverText[4]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.fifthSceneStartPopUp);
                 break;
             case GameManager.GameState.RomanticDinner:
                 bg.sprite = bgSprite[5];
                 textToType.StartTyping(voiceOverText[5]);
+                SoundManager.Instance.Play_OneShot(SoundManager.Instance.sixthSceneStartPopUp);
                 break;
         }
 

@@ -64,6 +64,7 @@ public class StoryLineScreen : BaseMenu {
 			}
 			break;
 		case 3:
+			CancelInvoke ("PushMapScreen");
 			SoundManager.Instance.oneshot.Stop ();
 			MenuManager.Instance.PushMenu (GameManager.GameState.MapScreen);
 			break;

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every screen: MenuManager opens a copy of it for its state.
+/// </summary>
+public class BaseMenu : MonoBehaviour
+{
+    public GameManager.GameState state;
+
+    /// <summary>
+    /// A lock button opens the Store, whose "get it free" unlocks the screen it was opened from.
+    /// </summary>
+    public void LockBtnCallBack()
+    {
+        SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);
+        MenuManager.Instance.PushMenu(GameManager.GameState.Store);
+    }
+}

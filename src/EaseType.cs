@@ -1,0 +1,9 @@
+/// <summary>
+/// The easing functions that Easing handles.
+/// </summary>
+public enum EaseType
+{
+    Linear,
+    EaseInQuad,
+    EaseOutQuad
+}
