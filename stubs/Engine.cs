@@ -47,13 +47,15 @@ namespace UnityEngine
                 if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
             copy.transform.SetParent(parent, false);
             if (position.HasValue) copy.transform.position = position.Value;
+            foreach (var go in map.Values.OfType<GameObject>()) go.inScene = true;
             PlayerLoop.Sync(copy);
             return (T)map[original];
         }
 
         static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.name) { tag = source.tag, active = source.active };
+            // Out of the scene until its fields are copied, so that nothing wakes early.
+            var go = new GameObject(source.name) { tag = source.tag, active = source.active, inScene = false };
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (var c in source.components)

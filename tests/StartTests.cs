@@ -56,4 +56,65 @@ public class StartTests
         Assert.Equal(2, Scene.Menus.transform.childCount);
         Assert.Equal(State.MapScreen, GameManager.Instance.currentState);
     }
+
+    [Fact]
+    public void PushPushPopKeepsFreshCopiesAndStates()
+    {
+        Story();
+        var first = Scene.Top<StoryLineScreen>();
+        Scene.Menus.PushMenu(State.MapScreen);
+        Scene.Menus.PushMenu(State.StoryLine);
+        Assert.NotSame(first, Scene.Menus.transform.GetChild(2).GetComponent<StoryLineScreen>());
+        Scene.Menus.PopMenu();
+        Scene.Run(0.1f);
+        Assert.Equal(2, Scene.Menus.transform.childCount);
+        Assert.Equal(State.MapScreen, GameManager.Instance.currentState);
+        Assert.Equal(State.StoryLine, GameManager.Instance.previousState);
+    }
+
+    [Fact]
+    public void LevelButtonOpensOnlyOpenLevelsWithThePopUp()
+    {
+        Scene.New();
+        Scene.Screen(Scene.Add<MapScreen>("Map"), State.MapScreen);
+        Scene.Screen(Scene.Add<Weeping>("Weeping"), State.Weeping);
+        Scene.Screen(Scene.Add<DressUp>("DressUp"), State.Dressup);
+        Scene.Screen(Scene.Add<StartPopUP>("PopUp"), State.StartPopUp);
+        Scene.Menus.PushMenu(State.MapScreen);
+        var map = Scene.Top<MapScreen>();
+        map.LevelBtnCallBack(1);
+        Assert.Equal(State.MapScreen, GameManager.Instance.currentState);
+        GameManager.Instance.gameStats.IsLevel2locked = "False";
+        map.LevelBtnCallBack(1);
+        Assert.Equal(State.StartPopUp, GameManager.Instance.currentState);
+        Assert.Equal(State.Dressup, GameManager.Instance.previousState);
+        Assert.Equal(new[] { "Map", "DressUp", "PopUp" }, Enumerable.Range(0, 3).Select(i => Scene.Menus.transform.GetChild(i).name));
+    }
+
+    [Fact]
+    public void SecondSoundManagerDestroysItself()
+    {
+        Scene.New();
+        Scene.Run(0.1f);
+        var second = Scene.Add<SoundManager>("Copy");
+        second.gameObject.tag = "SoundManager";
+        Scene.Run(0.1f);
+        Assert.True(second == null);
+        Assert.Single(GameObject.FindGameObjectsWithTag("SoundManager"));
+    }
+
+    [Fact]
+    public void LoadingHeartShowsEachSpriteForHalfASecond()
+    {
+        Scene.New();
+        var loading = Scene.Add<Loading>("Loading");
+        loading.heartFiller = loading.gameObject.AddComponent<Image>();
+        loading.heartImageFill = new[] { new Sprite("a"), new Sprite("b") };
+        Scene.Run(0.4f);
+        Assert.Equal("a", loading.heartFiller.sprite.name);
+        Scene.Run(0.5f);
+        Assert.Equal("b", loading.heartFiller.sprite.name);
+        Scene.Run(2);
+        Assert.Equal("b", loading.heartFiller.sprite.name);
+    }
 }
