@@ -59,6 +59,17 @@ static class Scene
         return menu;
     }
 
+    /// <summary>Places a level screen in its state, each of its GameObject fields an inactive object with an Image.</summary>
+    public static T Level<T>(GameManager.GameState state) where T : BaseMenu
+    {
+        New();
+        GameManager.Instance.currentState = state;
+        var level = Add<T>(typeof(T).Name);
+        foreach (var f in typeof(T).GetFields())
+            if (f.FieldType == typeof(GameObject)) f.SetValue(level, Add<Image>(f.Name, level.gameObject, false).gameObject);
+        return level;
+    }
+
     public static T Top<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
     public static void Run(float seconds) { PlayerLoop.Run(seconds); }
