@@ -15,4 +15,15 @@ public class BaseMenu : MonoBehaviour
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);
         MenuManager.Instance.PushMenu(GameManager.GameState.Store);
     }
+
+    /// <summary>
+    /// A lockable screen hides its lock button once its item is bought or unlocked.
+    /// </summary>
+    protected void HideLockWhenUnlocked(GameObject lockButton, string itemLocked)
+    {
+        if (itemLocked.Equals("False"))
+        {
+            lockButton.SetActive(false);
+        }
+    }
 }

@@ -13,10 +13,7 @@ public class DressUp : BaseMenu
 
     void Start()
     {
-        if (GameManager.Instance.gameStats.DressupItemLocked.Equals("False"))
-        {
-            lockButton.SetActive(false);
-        }
+        HideLockWhenUnlocked(lockButton, GameManager.Instance.gameStats.DressupItemLocked);
     }
 
     /// <summary>

@@ -12,6 +12,6 @@ public class RomanticDinnerScreen : BaseMenu
 
     void Start()
     {
-        if (GameManager.Instance.gameStats.DinnerItemLocked == "False") lockButton.SetActive(false);
+        HideLockWhenUnlocked(lockButton, GameManager.Instance.gameStats.DinnerItemLocked);
     }
 }

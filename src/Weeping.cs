@@ -19,7 +19,6 @@ public class Weeping : BaseMenu
 
     void Start()
     {
-        // The item bought or unlocked stays open.
-        lockButton.SetActive(!GameManager.Instance.gameStats.WeepingItemLocked.Equals("False"));
+        HideLockWhenUnlocked(lockButton, GameManager.Instance.gameStats.WeepingItemLocked);
     }
 }

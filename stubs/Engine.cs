@@ -222,6 +222,8 @@ namespace UnityEngine
         internal static int frameCount;
         internal static bool running;
         const double Epsilon = 1e-5;
+        // Each script type's methods by name and parameter count, found once.
+        static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         /// <summary>Takes a tree out of the scene: a prefab, seen by no loop, tag or lookup; its copies join the scene.</summary>
         public static GameObject Prefab(GameObject root)
@@ -269,7 +271,7 @@ namespace UnityEngine
             {
                 if (!timers.Contains(t) || t.due > now + Epsilon) continue;
                 if (t.repeat > 0) t.due += t.repeat; else timers.Remove(t);
-                if (t.owner.destroyed) timers.Remove(t); else Call(t.owner, t.method);
+                Call(t.owner, t.method);
             }
             foreach (var c in coroutines.ToArray())
                 if (coroutines.Contains(c) && c.frame < frameCount && c.wakeTime <= now + Epsilon) Step(c);
@@ -311,7 +313,7 @@ namespace UnityEngine
             foreach (var m in go.components.OfType<MonoBehaviour>().ToArray())
             {
                 if (active && !m.awake) { m.awake = true; Call(m, "Awake"); }
-                bool on = active && m.enabled && m.awake && !m.destroyed;
+                bool on = active && m.enabled;
                 if (on && !m.on) { m.on = true; Call(m, "OnEnable"); }
                 else if (!on && m.on) { m.on = false; Call(m, "OnDisable"); }
                 if (!active) m.StopAllCoroutines();
@@ -329,16 +331,18 @@ namespace UnityEngine
         /// <summary>Calls a method by name, private ones included; false when there is none with that many parameters.</summary>
         internal static bool Call(object target, string method, params object[] args)
         {
-            if (args == null) args = new object[] { null };
-            for (var t = target.GetType(); t != null; t = t.BaseType)
-                foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == method && m.GetParameters().Length == args.Length)
-                    {
-                        try { m.Invoke(target, args); }
-                        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                        return true;
-                    }
-            return false;
+            var key = (target.GetType(), method, args.Length);
+            if (!methods.TryGetValue(key, out var found))
+            {
+                for (var t = key.Item1; t != null && found == null; t = t.BaseType)
+                    found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == args.Length);
+                methods[key] = found;
+            }
+            if (found == null) return false;
+            try { found.Invoke(target, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            return true;
         }
     }
 

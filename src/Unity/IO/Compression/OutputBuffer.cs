@@ -45,14 +45,8 @@ namespace Unity.IO.Compression
 
         public void FlushBits()
         {
-            while (bitCount > 0)
-            {
-                byteBuffer[pos++] = (byte)bitBuf;
-                bitBuf >>= 8;
-                bitCount -= 8;
-            }
-            bitBuf = 0;
-            bitCount = 0;
+            // Zero bits up to the byte boundary write out the last partial byte.
+            WriteBits((8 - bitCount) % 8, 0);
         }
 
         public void WriteBytes(byte[] array, int offset, int count)
