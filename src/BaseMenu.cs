@@ -17,6 +17,15 @@ public class BaseMenu : MonoBehaviour
     }
 
     /// <summary>
+    /// A back or level-complete button closes the screen on top and makes the one below current.
+    /// </summary>
+    public void BackBtnCallBack()
+    {
+        SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);
+        MenuManager.Instance.PopMenu();
+    }
+
+    /// <summary>
     /// A lockable screen hides its lock button once its item is bought or unlocked.
     /// </summary>
     protected void HideLockWhenUnlocked(GameObject lockButton, string itemLocked)

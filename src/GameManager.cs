@@ -10,7 +10,7 @@ public class GameManager : MonoBehaviour
 
     static GameManager instance;
     public GameState previousState, currentState;
-    // Set in each level scene; "DressUpWin" is the dress-up bag part.
+    // "DressUpWin" while the dress-up bag part is open (DressUp sets and clears it).
     public string currentLevelName;
     public int bagItemCounter;
     public bool timerLevelStoreCall, storeBtnClicked;

@@ -27,4 +27,14 @@ public class MapScreen : BaseMenu
         MenuManager.Instance.PushMenu(levelStates[level]);
         MenuManager.Instance.PushMenu(GameManager.GameState.StartPopUp);
     }
+
+    /// <summary>
+    /// The map's store button opens the Store, which then offers no "get it free".
+    /// </summary>
+    public void StoreBtnCallBack()
+    {
+        SoundManager.Instance.Play_OneShot(SoundManager.Instance.click);
+        GameManager.Instance.storeBtnClicked = true;
+        MenuManager.Instance.PushMenu(GameManager.GameState.Store);
+    }
 }

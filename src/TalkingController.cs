@@ -58,11 +58,13 @@ public class TalkingController : MonoBehaviour
                 }
             }
 
-            // After the fifth bubble the counter goes back to 0 and the next scene is set up.
+            // After the fifth bubble the counter goes back to 0, the next scene is set up and the
+            // loop ends.
             if (talkingNumber == 5)
             {
                 talkingNumber = 0;
                 Invoke("StartNextScene",1);
+                break;
             }
         }
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -47,16 +48,18 @@ public class CinemaTests
     {
         Scene.New();
         var g = Scene.Add<PopCornMiniGame>("P");
-        g.corn1 = g.corn2 = PlayerLoop.Prefab(Scene.Go("A"));
+        g.corn1 = g.corn2 = PlayerLoop.Prefab(Scene.Add<PopCorn>("A").gameObject);
         var s = (g.spawnPoints = new[] { Scene.Go("S", g.gameObject).transform })[0];
         (g.progressBar = Scene.Add<Image>("I")).fillAmount = 0;
-        Scene.Run(3);
-        for (int i = 0; i < 9; i++) g.CheckCornsBlasted();
-        Assert.Equal(0, s.childCount);
-        Scene.Run(4.1f);
+        for (int i = 0; i < 10; i++)
+        {
+            Scene.Run(4);
+            var c = s.GetChild(0).gameObject;
+            ExecuteEvents.Execute<IPointerClickHandler>(c, (h, e) => h.OnPointerClick(e));
+            Scene.Run(.02f);
+            Assert.Equal((true, "popCorn"), (c == null, Scene.LastClip.name));
+        }
         int n = s.childCount;
-        Assert.InRange(n, 2, 3);
-        g.CheckCornsBlasted();
         Assert.Equal(1, g.progressBar.fillAmount, 3);
         Scene.Run(.9f);
         Assert.True(g.gameObject.activeSelf);

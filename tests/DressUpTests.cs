@@ -45,7 +45,8 @@ public class DressUpTests
     public void ThirteenBagItemsCompleteIt()
     {
         Level();
-        GameManager.Instance.currentLevelName = "DressUpWin";
+        L.BagSceneBtnCallBack();
+        Assert.True(L.bagScene.activeSelf);
         var bag = Scene.Go("Bag");
         var spin = bag.AddComponent<TransitionRotate>();
         for (int n = 0; n < 13; n++)
@@ -62,6 +63,14 @@ public class DressUpTests
             Assert.Equal(n == 12, L.levelCompleteButton.activeSelf);
         }
         Assert.Equal(0, GameManager.Instance.bagItemCounter);
+        Object.Destroy(L.gameObject);
+        var h = Scene.Add<Animator>("H");
+        Scene.Add<Weeping>("W").hand = h.gameObject;
+        GameManager.Instance.currentState = GameManager.GameState.Weeping;
+        var t = Item(A.DragRubExit);
+        t.name = "TissueDragable";
+        Scene.Drag(t.gameObject, default);
+        Assert.Equal("TissueHand", h.state);
     }
 
     [Fact]

@@ -35,8 +35,8 @@ public class PopUpTests
         p.voiceOverText = n.Select(i => "v" + i).ToArray();
         p.textToType = Scene.Add<Text>("T", p.gameObject).gameObject.AddComponent<UITextTypeWriter>();
         Scene.Screen(p, State.StartPopUp);
-        Scene.Menus.PushMenu(level);
-        Scene.Menus.PushMenu(State.StartPopUp);
+        Scene.Screen(Scene.Add<MapScreen>("M"), State.MapScreen);
+        foreach (var s in new[] { State.MapScreen, level, State.StartPopUp }) Scene.Menus.PushMenu(s);
         Scene.Run(.2f);
         return Scene.Top<StartPopUP>();
     }
@@ -55,6 +55,9 @@ public class PopUpTests
         Scene.Run(.02f);
         Assert.Equal(State.Weeping, GameManager.Instance.currentState);
         Assert.Equal(-9, p.bg.transform.localPosition.y);
+        Scene.Top<Weeping>().BackBtnCallBack();
+        Scene.Run(.02f);
+        Assert.Equal((State.MapScreen, 1, "click"), (GameManager.Instance.currentState, Scene.Menus.transform.childCount, Scene.LastClip.name));
     }
 
     [Fact]
@@ -79,7 +82,7 @@ public class PopUpTests
         Assert.Equal("veryFunny", Scene.LastClip.name);
         Assert.All(b, x => Assert.Equal((0, 2f), (x.GetComponent<Image>().color.a, x.transform.localScale.x)));
         Scene.Run(3.8f);
-        Assert.True(chat.gameObject.activeSelf);
+        Assert.Equal((true, "veryFunny"), (chat.gameObject.activeSelf, Scene.LastClip.name));
         Scene.Run(.2f);
         Assert.False(chat.gameObject.activeSelf);
     }

@@ -100,7 +100,6 @@ public class StoreTests
             return string.Concat(new[] { s.getItFreeBtn, s.adsFreeBtn, s.itemUnlockTimer.gameObject, s.timerLabel.gameObject }
                 .Select(o => o.activeSelf ? 1 : 0)) + Scene.Log.ToString().Contains("Show(4)");
         }
-        Assert.Equal("0100True", Shown(g => g.storeBtnClicked = true));
         Assert.Equal("0011True", Shown(g => g.timerLevelStoreCall = true));
         Assert.Equal("1100False", Shown(g => g.gameStats.AdsRemoved = "True"));
     }
@@ -108,10 +107,12 @@ public class StoreTests
     [Fact]
     public void CloseScalesBackPopsClearsFlags()
     {
-        var gm = Open(State.Store);
-        gm.storeBtnClicked = gm.timerLevelStoreCall = true;
+        var gm = Open();
+        Scene.Top<MapScreen>().StoreBtnCallBack();
         Scene.Run(1.1f);
         var s = Scene.Top<Store>();
+        Assert.False(s.getItFreeBtn.activeSelf);
+        gm.timerLevelStoreCall = true;
         s.CloseBtnCallBack();
         Scene.Run(0.4f);
         Assert.True(s.transform.GetChild(0).localScale.x < 1);
