@@ -116,9 +116,9 @@ public class TransitionAlpha : BaseTween
                     completeAction.RemoveAllListeners();
                     break;
                 case TweenType.Loop:
-                    // Goes back to the start. The tween keeps running with no delay unless
-                    // useDelayInLoop restarts it through the delay path.
-                    t_ = 0;
+                    // Goes back to the start of its direction. The tween keeps running with no delay
+                    // unless useDelayInLoop restarts it through the delay path.
+                    t_ = dir_ == 1 ? 0 : currentParam_.duration;
                     //Set target to begin
                     temp_ = target;
                     temp_.a = dir_ == 1 ? from : to;
@@ -134,7 +134,7 @@ public class TransitionAlpha : BaseTween
                     break;
                 // Reverses direction and starts again from the end just reached.
                 case TweenType.PingPong:
-                    t_ = dir_ == 1 ? duration : 0;
+                    t_ = dir_ == 1 ? currentParam_.duration : 0;
 
                     //invert Direction
                     dir_ *= -1;
@@ -166,7 +166,7 @@ public class TransitionAlpha : BaseTween
             isRunning_ = true;
         }
         else{
-            Invoke("delayStart", delay);
+            Invoke("delayStart", currentParam_.delay);
         }
     }
 

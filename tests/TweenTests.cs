@@ -55,6 +55,11 @@ public class TweenTests
         var a = Alpha(type);
         Scene.Run(1.2f);
         Assert.Equal(at, A(a), 1);
+        int n = 0;
+        a.completeAction.AddListener(() => n++);
+        a.playReverse();
+        Scene.Run(1.2f);
+        Assert.Equal(1, n);
         a.oneTime = true;
         Scene.Run(1);
         Assert.False(a);
