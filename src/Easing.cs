@@ -113,20 +113,18 @@ public static class Easing
 
 	public static float EaseInQuad(float t, float b, float c, float d)
 	{
-		float t_tmp = t/d;
-		t = t_tmp;
+		t /= d;
 
 		// This is c*(t/d)^2 + b. For c=10, d=1 and t=0.5 it gives 2.5, slow at the start.
-		return c*t_tmp*t + b;
+		return c*t*t + b;
 	}
 
 	public static float EaseOutQuad(float t, float b, float c, float d)
 	{
-		float t_tmp = t/d;
-		t = t_tmp;
+		t /= d;
 
 		// This is c*(2u - u^2) + b with u = t/d. For c=10 and u=0.5 it gives 7.5, fast at the
 		// start.
-		return -c*t_tmp*(t-2) + b;
+		return -c*t*(t-2) + b;
 	}
 }
