@@ -7,7 +7,6 @@ namespace Unity.IO.Compression
     /// </summary>
     internal class CopyEncoder
     {
-        // Methods
         public CopyEncoder()
         {
         }
@@ -19,8 +18,8 @@ namespace Unity.IO.Compression
             {
                 // Five bytes are reserved for the header byte plus LEN/NLEN, and bits still
                 // pending are subtracted too.
-                int num = Math.Min(input.Count, output.FreeBytes - 5 - output.BitsInBuffer);
-                length = ((num > 65531) ? 65531 : num);
+                int count = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
+                length = (count > MaxUncompressedBlockSize - PaddingSize) ? MaxUncompressedBlockSize - PaddingSize : count;
             }
             if (isFinal)
             {
@@ -46,12 +45,10 @@ namespace Unity.IO.Compression
             output.WriteUInt16(len);
             // NLEN is the one's complement of LEN, e.g. 0x0010 gives 0xFFEF. Null input yields an
             // empty block.
-            ushort num = ((ushort)(~len));
-            output.WriteUInt16(num);
+            output.WriteUInt16((ushort)~len);
         }
 
 
-        // Fields
         private const int PaddingSize = 5;
         private const int MaxUncompressedBlockSize = 65536;
     }
