@@ -176,8 +176,6 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 		// Cleared before the mode check so a stale flag cannot complete the bar after release.
 		userRub = false;
 		if (actionOnItem != ActionOnItem.DragSubMenuAppear) {
-			Vector3 target = GetComponent<RectTransform> ().localPosition;
-		
 			// The item always returns to its start slot. A successful drop hides or disables it
 			// instead of leaving it at the target.
 			GetComponent<RectTransform> ().position = startPosition;
@@ -261,7 +259,7 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 			isItemInstantiated = true;
 
 			// Instantiated without a parent, so the scale is forced to one.
-			GameObject temp = Instantiate (itemToSpawn, itemDropBase.transform.position, Quaternion.identity) as GameObject;
+			GameObject temp = Instantiate (itemToSpawn, itemDropBase.transform.position, Quaternion.identity);
 			temp.transform.localScale = Vector3.one;
 		}
 
@@ -385,20 +383,18 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 						Color tmpColor = Weeping.Instance.firstWaterRemoveWithTissue.GetComponent<Image> ().color;
 						// The fade happens once per contact, because isRubbing blocks further
 						// calls. Each new touch after an exit lowers alpha by 0.03.
-						tmpColor.a = (tmpColor.a -= .03f);
+						tmpColor.a -= .03f;
 						Weeping.Instance.firstWaterRemoveWithTissue.GetComponent<Image> ().color = tmpColor;
 
 						if (Weeping.Instance.firstWaterRemoveWithTissue.GetComponent<Image> ().color.a == 1) {
 							other.gameObject.SetActive (false);
-							Vector3 target = GetComponent<RectTransform> ().localPosition;
-
 							GetComponent<RectTransform> ().position = startPosition;
 
 						}
 
 					} else if (Weeping.Instance.eyeCounter == 1) {
 						Color tmpColor = Weeping.Instance.secondWaterRemoveWithTissue.GetComponent<Image> ().color;
-						tmpColor.a = (tmpColor.a -= .03f);
+						tmpColor.a -= .03f;
 						Weeping.Instance.secondWaterRemoveWithTissue.GetComponent<Image> ().color = tmpColor;
 					}
 
@@ -408,13 +404,13 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 						SoundManager.Instance.Play_OneShot (SoundManager.Instance.tissueRub);
 					}
 					Color tmpColor = Weeping.Instance.messiHair.GetComponent<Image> ().color;
-					tmpColor.a = (tmpColor.a -= .03f);
+					tmpColor.a -= .03f;
 					Weeping.Instance.messiHair.GetComponent<Image> ().color = tmpColor;
 
 					Color tmpColor2 = Weeping.Instance.goodHair.GetComponent<Image> ().color;
 					// The messy hair fades out by 0.03 per contact while the good hair fades in by
 					// the same amount.
-					tmpColor2.a = (tmpColor2.a += .03f);
+					tmpColor2.a += .03f;
 					Weeping.Instance.goodHair.GetComponent<Image> ().color = tmpColor2;
 				}
 
@@ -424,20 +420,18 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 					}
 					if (Weeping.Instance.eyeLinerCounter == 0) {
 						Color tmpColor = Weeping.Instance.firstEyeLinerRemoveWithCotton.GetComponent<Image> ().color;
-						tmpColor.a = (tmpColor.a -= .03f);
+						tmpColor.a -= .03f;
 						Weeping.Instance.firstEyeLinerRemoveWithCotton.GetComponent<Image> ().color = tmpColor;
 
 						if (Weeping.Instance.firstEyeLinerRemoveWithCotton.GetComponent<Image> ().color.a == 1) {
 							other.gameObject.SetActive (false);
-							Vector3 target = GetComponent<RectTransform> ().localPosition;
-
 							GetComponent<RectTransform> ().position = startPosition;
 
 						}
 
 					} else if (Weeping.Instance.eyeLinerCounter == 1) {
 						Color tmpColor = Weeping.Instance.secondEyeLinerRemoveWithCotton.GetComponent<Image> ().color;
-						tmpColor.a = (tmpColor.a -= .03f);
+						tmpColor.a -= .03f;
 						Weeping.Instance.secondEyeLinerRemoveWithCotton.GetComponent<Image> ().color = tmpColor;
 					}
 
@@ -447,7 +441,7 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 						SoundManager.Instance.Play_OneShot (SoundManager.Instance.tissueRub);
 					}
 					Color tmpColor = Weeping.Instance.thirdDirtRemoveWithSponge.GetComponent<Image> ().color;
-					tmpColor.a = (tmpColor.a -= .03f);
+					tmpColor.a -= .03f;
 					Weeping.Instance.thirdDirtRemoveWithSponge.GetComponent<Image> ().color = tmpColor;
 					
 				}
@@ -457,11 +451,11 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 						SoundManager.Instance.Play_OneShot (SoundManager.Instance.tissueRub);
 					}
 					Color tmpColor = DressUp.Instance.messiHair.GetComponent<Image> ().color;
-					tmpColor.a = (tmpColor.a -= .03f);
+					tmpColor.a -= .03f;
 					DressUp.Instance.messiHair.GetComponent<Image> ().color = tmpColor;
 
 					Color tmpColor2 = DressUp.Instance.goodHair.GetComponent<Image> ().color;
-					tmpColor2.a = (tmpColor2.a += .03f);
+					tmpColor2.a += .03f;
 					DressUp.Instance.goodHair.GetComponent<Image> ().color = tmpColor2;
 
 				}
@@ -503,8 +497,6 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 				CancelInvoke ("StartFillingBar");
 				// The bar is cleared 0.2 s later so the full bar is briefly visible.
 				Invoke ("ResetBarFiller", 0.2f);
-				Vector3 target = GetComponent<RectTransform> ().localPosition;
-
 				GetComponent<RectTransform> ().position = startPosition;
 
 
@@ -690,8 +682,6 @@ public class InteractableItem : MonoBehaviour,IDragHandler,IBeginDragHandler,IEn
 		Weeping.Instance.tasklistButton.GetComponent<TransitionRotate> ().playForward ();
 		Weeping.Instance.isEyeDropComplete = true;
 		Weeping.Instance.dragableEyeDropBottle.SetActive (true);
-		Vector3 target = GetComponent<RectTransform> ().localPosition;
-
 		GetComponent<RectTransform> ().position = startPosition;
 		Weeping.Instance.dragableEyeDropBottle.GetComponent<InteractableItem> ().enabled = false;
 		Weeping.Instance.eyeDropBottleCap.GetComponent<TransitionRotate> ().playReverse ();
