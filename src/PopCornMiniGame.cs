@@ -43,11 +43,11 @@ public class PopCornMiniGame : MonoBehaviour
         if(randomCorn == 0)
         {
             // The corn is made a child of a random spawn point.
-            var corn = Instantiate(corn1, spawnPoints[Random.Range(0, spawnPoints.Length)]);
+            Instantiate(corn1, spawnPoints[Random.Range(0, spawnPoints.Length)]);
         }
         else
         {
-            var corn = Instantiate(corn2, spawnPoints[Random.Range(0, spawnPoints.Length)]);
+            Instantiate(corn2, spawnPoints[Random.Range(0, spawnPoints.Length)]);
         }
     }
 
