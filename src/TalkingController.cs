@@ -46,10 +46,8 @@ public class TalkingController : MonoBehaviour
             talkingNumber++;
             Debug.Log("talkingNumber" + talkingNumber);
             yield return new WaitForSeconds(4);
-            // Only the array's length is used: it fades every bubble shown so far that has a
-            // TransitionAlpha.
-            int[] messageUpNumber = new int[talkingNumber];
-            for (int i = 0; i < messageUpNumber.Length; i++)
+            // Fades every bubble shown so far that has a TransitionAlpha.
+            for (int i = 0; i < talkingNumber; i++)
             {
                 if (talkingInSchoolConversation[i].GetComponent<TransitionAlpha>() != null)
                 {
