@@ -19,7 +19,7 @@ namespace Unity.IO.Compression
                 // Five bytes are reserved for the header byte plus LEN/NLEN, and bits still
                 // pending are subtracted too.
                 int count = Math.Min(input.Count, output.FreeBytes - PaddingSize - output.BitsInBuffer);
-                length = (count > MaxUncompressedBlockSize - PaddingSize) ? MaxUncompressedBlockSize - PaddingSize : count;
+                length = Math.Min(count, MaxUncompressedBlockSize - PaddingSize);
             }
             if (isFinal)
             {
